@@ -116,7 +116,7 @@ public sealed class DateStampedStore : IRecordStore
         {
             if (!replaceExisting)
             {
-                if (quarantineFile.GetKind() == QuarantineActionType.Add)
+                if (quarantineFile.GetKind() == YesNoFlag.No)
                 {
                     this.AddAction(quarantineFile.GetCode(), ref copiedFiles);
                 }
@@ -737,12 +737,14 @@ public sealed class DateStampedStore : IRecordStore
 
     private void AddAction(string filename, ref List<string> entries)
     {
-        // A duplicate is not added. The binary search relies on the list being sorted.
-        if (entries.BinarySearch(filename) >= 0) {
+        // A duplicate is not added. The entry goes in at its sorted place, so the list stays
+        // sorted for the binary search of the next entry.
+        int index = entries.BinarySearch(filename);
+        if (index >= 0) {
             return;
         }
 
-        entries.Add(filename);
+        entries.Insert(~index, filename);
     }
 
     private void RemoveAction(string filename, ref List<string> entries)

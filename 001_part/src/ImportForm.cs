@@ -213,9 +213,9 @@ public sealed partial class ImportForm : BaseGridForm
             }
             number = string.Concat( number, row[numberColumn] );
 
-            if( InputHelper.IsTenDigits( InputHelper.StripNonDigits( number ) ) )
+            if( PhoneUtil.IsValidPhone( PhoneUtil.StripNonDigits( number ) ) )
             {
-                number = InputHelper.StripNonDigits( number );
+                number = PhoneUtil.StripNonDigits( number );
                 if( number.Length == 10 )
                 {
                     numbers.Add( number );
@@ -224,9 +224,9 @@ public sealed partial class ImportForm : BaseGridForm
             else
             {
                 number = string.Concat( prefix, number );
-                if( InputHelper.IsTenDigits( InputHelper.StripNonDigits( number ) ) )
+                if( PhoneUtil.IsValidPhone( PhoneUtil.StripNonDigits( number ) ) )
                 {
-                    number = InputHelper.StripNonDigits( number );
+                    number = PhoneUtil.StripNonDigits( number );
                     if( number.Length == 10 )
                     {
                         numbers.Add( number );
@@ -260,7 +260,7 @@ public sealed partial class ImportForm : BaseGridForm
         var store = new SqliteStore( targetName );
         try
         {
-            store.InsertValueList( StringResources.GetString( 696957909 ), dataStore.GetReport() );
+            store.InsertValueList( StringResources.GetString( 696957909 ), dataStore.QuarantineLogs() );
         }
         catch( Exception ex )
         {
@@ -268,8 +268,8 @@ public sealed partial class ImportForm : BaseGridForm
             error.ShowMessage();
         }
 
-        var report = new ReportForm2( dataStore.GetReport() );
+        var report = new ReportForm2( dataStore.QuarantineLogs() );
         report.ShowDialog();
-        dataStore.GetReport();
+        dataStore.QuarantineLogs();
     }
 }

@@ -1,0 +1,89 @@
+using System.Collections.Generic;
+using System.Data;
+using System.Data.OleDb;
+
+/// <summary>
+/// Excel ブックのシートを OleDb で読み込む
+/// </summary>
+public sealed class AccessDatabase2
+{
+    /// <summary>
+    /// ブックの形式
+    /// </summary>
+    public enum DatabaseFormat
+    {
+        Excel97,
+        Excel2007
+    }
+
+    private DataTable _table = new DataTable();
+
+    public DataTable GetTable()
+    {
+        return _table;
+    }
+
+    /// <summary>
+    /// シート名の一覧を返す
+    /// </summary>
+    public string[] GetTableNames( string filePath, DatabaseFormat format )
+    {
+        var names = new List<string>();
+        using( var connection = new OleDbConnection( BuildConnectionString( filePath, format ) ) )
+        {
+            connection.Open();
+            DataTable schema = connection.GetOleDbSchemaTable( OleDbSchemaGuid.Tables, null );
+            foreach( DataRow row in schema.Rows )
+            {
+                names.Add( row["TABLE_NAME"].ToString() );
+            }
+        }
+        return names.ToArray();
+    }
+
+    /// <summary>
+    /// シートの先頭の行を読み込む
+    /// </summary>
+    public void LoadTopRows( string filePath, string sheetName, int maxRows, DatabaseFormat format )
+    {
+        Load( filePath, sheetName, maxRows, format );
+    }
+
+    /// <summary>
+    /// シート全体を読み込む
+    /// </summary>
+    public void LoadTable( string filePath, string sheetName, DatabaseFormat format )
+    {
+        Load( filePath, sheetName, int.MaxValue, format );
+    }
+
+    private void Load( string filePath, string sheetName, int maxRows, DatabaseFormat format )
+    {
+        _table = new DataTable();
+        using( var connection = new OleDbConnection( BuildConnectionString( filePath, format ) ) )
+        {
+            var command = new OleDbCommand( "SELECT * FROM [" + sheetName.Replace( "]", "]]" ) + "]", connection );
+            using( var adapter = new OleDbDataAdapter( command ) )
+            {
+                adapter.Fill( 0, maxRows, _table );
+            }
+        }
+    }
+
+    private static string BuildConnectionString( string filePath, DatabaseFormat format )
+    {
+        var builder = new OleDbConnectionStringBuilder();
+        builder.DataSource = filePath;
+        if( format == DatabaseFormat.Excel2007 )
+        {
+            builder.Provider = "Microsoft.ACE.OLEDB.12.0";
+            builder["Extended Properties"] = "Excel 12.0 Xml;HDR=YES";
+        }
+        else
+        {
+            builder.Provider = "Microsoft.Jet.OLEDB.4.0";
+            builder["Extended Properties"] = "Excel 8.0;HDR=YES";
+        }
+        return builder.ConnectionString;
+    }
+}

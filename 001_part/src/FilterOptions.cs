@@ -1,0 +1,9 @@
+/// <summary>
+/// 照合結果の絞り込みと並べ替え
+/// </summary>
+public enum FilterOptions
+{
+    None,
+    FilterQuarantined,
+    SortStatusThenAge
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// 利用状態
+/// </summary>
+public enum LicenseState
+{
+    Expired,
+    Trial,
+    Registered
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// メッセージの種類
+/// </summary>
+public enum MessageKind
+{
+    Error,
+    Warning
+}
