@@ -19,11 +19,19 @@ public sealed class AccessDatabase
     /// </summary>
     public string[] GetTableNames( string filePath, string password )
     {
+        return ReadTableNames( BuildConnectionString( filePath, password ), new object[] { null, null, null, "TABLE" } );
+    }
+
+    /// <summary>
+    /// 接続先のテーブル名の一覧を返す
+    /// </summary>
+    internal static string[] ReadTableNames( string connectionString, object[] restrictions )
+    {
         var names = new List<string>();
-        using( var connection = new OleDbConnection( BuildConnectionString( filePath, password ) ) )
+        using( var connection = new OleDbConnection( connectionString ) )
         {
             connection.Open();
-            DataTable schema = connection.GetOleDbSchemaTable( OleDbSchemaGuid.Tables, new object[] { null, null, null, "TABLE" } );
+            DataTable schema = connection.GetOleDbSchemaTable( OleDbSchemaGuid.Tables, restrictions );
             foreach( DataRow row in schema.Rows )
             {
                 names.Add( row["TABLE_NAME"].ToString() );
@@ -37,7 +45,7 @@ public sealed class AccessDatabase
     /// </summary>
     public void LoadTopRows( string filePath, string password, string tableName, int maxRows )
     {
-        Load( filePath, password, tableName, maxRows );
+        _data = ReadRows( BuildConnectionString( filePath, password ), tableName, maxRows );
     }
 
     /// <summary>
@@ -45,20 +53,24 @@ public sealed class AccessDatabase
     /// </summary>
     public void LoadTable( string filePath, string password, string tableName )
     {
-        Load( filePath, password, tableName, int.MaxValue );
+        _data = ReadRows( BuildConnectionString( filePath, password ), tableName, int.MaxValue );
     }
 
-    private void Load( string filePath, string password, string tableName, int maxRows )
+    /// <summary>
+    /// 接続先のテーブルから最大 maxRows 行を読み込む
+    /// </summary>
+    internal static DataTable ReadRows( string connectionString, string tableName, int maxRows )
     {
-        _data = new DataTable();
-        using( var connection = new OleDbConnection( BuildConnectionString( filePath, password ) ) )
+        var table = new DataTable();
+        using( var connection = new OleDbConnection( connectionString ) )
         {
             var command = new OleDbCommand( "SELECT * FROM [" + tableName.Replace( "]", "]]" ) + "]", connection );
             using( var adapter = new OleDbDataAdapter( command ) )
             {
-                adapter.Fill( 0, maxRows, _data );
+                adapter.Fill( 0, maxRows, table );
             }
         }
+        return table;
     }
 
     private static string BuildConnectionString( string filePath, string password )

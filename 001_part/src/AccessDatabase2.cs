@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.Data;
 using System.Data.OleDb;
 
@@ -28,17 +27,7 @@ public sealed class AccessDatabase2
     /// </summary>
     public string[] GetTableNames( string filePath, DatabaseFormat format )
     {
-        var names = new List<string>();
-        using( var connection = new OleDbConnection( BuildConnectionString( filePath, format ) ) )
-        {
-            connection.Open();
-            DataTable schema = connection.GetOleDbSchemaTable( OleDbSchemaGuid.Tables, null );
-            foreach( DataRow row in schema.Rows )
-            {
-                names.Add( row["TABLE_NAME"].ToString() );
-            }
-        }
-        return names.ToArray();
+        return AccessDatabase.ReadTableNames( BuildConnectionString( filePath, format ), null );
     }
 
     /// <summary>
@@ -46,7 +35,7 @@ public sealed class AccessDatabase2
     /// </summary>
     public void LoadTopRows( string filePath, string sheetName, int maxRows, DatabaseFormat format )
     {
-        Load( filePath, sheetName, maxRows, format );
+        _table = AccessDatabase.ReadRows( BuildConnectionString( filePath, format ), sheetName, maxRows );
     }
 
     /// <summary>
@@ -54,20 +43,7 @@ public sealed class AccessDatabase2
     /// </summary>
     public void LoadTable( string filePath, string sheetName, DatabaseFormat format )
     {
-        Load( filePath, sheetName, int.MaxValue, format );
-    }
-
-    private void Load( string filePath, string sheetName, int maxRows, DatabaseFormat format )
-    {
-        _table = new DataTable();
-        using( var connection = new OleDbConnection( BuildConnectionString( filePath, format ) ) )
-        {
-            var command = new OleDbCommand( "SELECT * FROM [" + sheetName.Replace( "]", "]]" ) + "]", connection );
-            using( var adapter = new OleDbDataAdapter( command ) )
-            {
-                adapter.Fill( 0, maxRows, _table );
-            }
-        }
+        _table = AccessDatabase.ReadRows( BuildConnectionString( filePath, format ), sheetName, int.MaxValue );
     }
 
     private static string BuildConnectionString( string filePath, DatabaseFormat format )
