@@ -270,6 +270,6 @@ public sealed partial class ImportForm : BaseGridForm
 
         var report = new ReportForm2( dataStore.QuarantineLogs() );
         report.ShowDialog();
-        dataStore.QuarantineLogs();
+        dataStore.ClearLogs();
     }
 }
