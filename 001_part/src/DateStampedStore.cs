@@ -225,9 +225,9 @@ public sealed class DateStampedStore : IRecordStore
         StringResources.GetString(696948666)));
         }
 
-        // determine if the quarantine folder is empty
+        // determine if the quarantine folder is still there and empty
         // if yes then delete quarantine folder
-        if (Directory.GetFiles(quarantinePath).Length == 0)
+        if (Directory.Exists(quarantinePath) && Directory.GetFiles(quarantinePath).Length == 0)
         {
             Directory.Delete(quarantinePath);
         }

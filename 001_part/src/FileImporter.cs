@@ -244,6 +244,11 @@ public sealed class FileImporter : IMessageWriter
 
         using (StreamReader reader = new StreamReader(filePath))
         {
+            // An empty file has no first line and imports nothing.
+            if (reader.Peek() < 0)
+            {
+                return;
+            }
             // Only the first line, with one resource string removed, is tested by the regex to
             // choose the reader.
             headerLine = reader.ReadLine().Replace(StringResources.GetString(696949068), string.Empty);

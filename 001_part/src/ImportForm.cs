@@ -181,6 +181,7 @@ public sealed partial class ImportForm : BaseGridForm
         {
             alert = new MessageAlert( ex.Message, MessageKind.Error );
             alert.ShowMessage();
+            return;
         }
 
         string prefix = string.Empty;
@@ -242,6 +243,7 @@ public sealed partial class ImportForm : BaseGridForm
         var worker = new Thread( new ThreadStart( processor.Flush ) );
         worker.Start();
         closeButton.Enabled = false;
+        importButton.Enabled = false;
         StartAnimation();
         while( worker.ThreadState != ThreadState.Stopped )
         {
@@ -255,6 +257,7 @@ public sealed partial class ImportForm : BaseGridForm
         statusLabel.Text = string.Concat( StringResources.GetString( 696946105 ), string.Format( StringResources.GetString( 696955479 ), elapsed.TotalMinutes ),
             StringResources.GetString( 696955460 ) );
         closeButton.Enabled = true;
+        importButton.Enabled = true;
 
         //-------結果を保存して表示する-------
         var store = new SqliteStore( targetName );
@@ -270,6 +273,7 @@ public sealed partial class ImportForm : BaseGridForm
 
         var report = new ReportForm2( dataStore.QuarantineLogs() );
         report.ShowDialog();
+        report.Dispose();
         dataStore.ClearLogs();
     }
 }

@@ -81,6 +81,7 @@ public sealed class MainForm : Form
         var form = new ImportForm( _store, _historyPath );
         form.SetFilePath( path );
         form.ShowDialog( this );
+        form.Dispose();
         RefreshLists();
     }
 
@@ -102,7 +103,9 @@ public sealed class MainForm : Form
         {
             ShowError( ex );
         }
-        new ReportForm2( _store.QuarantineLogs() ).ShowDialog( this );
+        var report = new ReportForm2( _store.QuarantineLogs() );
+        report.ShowDialog( this );
+        report.Dispose();
         _store.ClearLogs();
         RefreshLists();
     }

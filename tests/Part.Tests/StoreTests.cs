@@ -124,6 +124,7 @@ public sealed class StoreTests : IDisposable
 
         _store.Delete( ConnectionContext.Fileserver, "212" );
         _store.Delete( ConnectionContext.Archive, "310" );
+        _store.Delete( ConnectionContext.Archive, "212" );
         Assert.Empty( _store.Counts( ConnectionContext.Fileserver ) );
         Assert.Empty( _store.Counts( ConnectionContext.Archive ) );
         Assert.False( Directory.Exists( Path.Combine( _folder, "212" ) ) );
