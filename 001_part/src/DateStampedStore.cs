@@ -116,7 +116,7 @@ public sealed class DateStampedStore : IRecordStore
         {
             if (!replaceExisting)
             {
-                if (quarantineFile.GetKind() == YesNoFlag.No)
+                if (quarantineFile.GetKind() == QuarantineActionType.Add)
                 {
                     this.AddAction(quarantineFile.GetCode(), ref copiedFiles);
                 }

@@ -171,10 +171,10 @@ public sealed class FileImporter : IMessageWriter
 
                     if (xReader.Name.ToLower() == StringResources.GetString(696949074))
                     {
-                        YesNoFlag transtype = YesNoFlag.No;
+                        QuarantineActionType transtype = QuarantineActionType.Add;
                         if (xReader[StringResources.GetString(696949085)] == StringResources.GetString(696949060))
                         {
-                            transtype = YesNoFlag.Yes;
+                            transtype = QuarantineActionType.Remove;
                         }
 
                         ImportEntry trans = new ImportEntry();
@@ -194,7 +194,7 @@ public sealed class FileImporter : IMessageWriter
     }
 
     /// <summary>
-    /// Groups the same way as the old layout, but keeps codes whole, always sets kind No, and
+    /// Groups the same way as the old layout, but keeps codes whole, always sets kind Add, and
     /// passes true to Publish.
     /// </summary>
     private void FileNewXml(string filePath)
@@ -228,7 +228,7 @@ public sealed class FileImporter : IMessageWriter
                     {
                         ImportEntry trans = new ImportEntry();
                         trans.SetCode(xReader[StringResources.GetString(696949096)]);
-                        trans.SetKind(YesNoFlag.No);
+                        trans.SetKind(QuarantineActionType.Add);
                         transactions.Add(trans);
                     }
                 }
@@ -296,7 +296,7 @@ public sealed class FileImporter : IMessageWriter
                 lastDate = tmpDate;
                 ImportEntry trans = new ImportEntry();
                 trans.SetCode(transAmount);
-                trans.SetKind(YesNoFlag.No);
+                trans.SetKind(QuarantineActionType.Add);
 
                 transactions.Add(trans);
             }
@@ -328,12 +328,12 @@ public sealed class FileImporter : IMessageWriter
                 }
 
 
-                YesNoFlag transType = YesNoFlag.No;
-                // The third field sets kind Yes when it equals the resource string the old XML
+                QuarantineActionType transType = QuarantineActionType.Add;
+                // The third field sets kind Remove when it equals the resource string the old XML
                 // layout uses.
                 if (currentLine[2] == StringResources.GetString(696949060))
                 {
-                    transType = YesNoFlag.Yes;
+                    transType = QuarantineActionType.Remove;
                 }
 
                 ImportEntry tmpTrans = new ImportEntry();

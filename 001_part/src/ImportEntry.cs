@@ -1,10 +1,10 @@
 /// <summary>
-/// Holds one imported code and its yes/no kind. The code stays null until it is set.
+/// Holds one imported code and its add/remove kind. The code stays null until it is set.
 /// </summary>
 public sealed class ImportEntry
 {
-    private string _Date;
-    private YesNoFlag _TransType;
+    private string _Code;
+    private QuarantineActionType _Kind;
 
     public ImportEntry()
     {
@@ -12,21 +12,21 @@ public sealed class ImportEntry
 
     public string GetCode()
     {
-        return _Date;
+        return _Code;
     }
 
     public void SetCode(string value)
     {
-        _Date = value;
+        _Code = value;
     }
 
-    public YesNoFlag GetKind()
+    public QuarantineActionType GetKind()
     {
-        return _TransType;
+        return _Kind;
     }
 
-    public void SetKind(YesNoFlag value)
+    public void SetKind(QuarantineActionType value)
     {
-        _TransType = value;
+        _Kind = value;
     }
 }

@@ -57,7 +57,7 @@ public sealed class NameGroupProcessor : IMessageWriter
             }
             ImportEntry entry = new ImportEntry();
             entry.SetCode(trans.Substring(3));
-            entry.SetKind(YesNoFlag.No);
+            entry.SetKind(QuarantineActionType.Add);
             currentTrans.Add(entry);
         }
         // Publishes the last group. An empty list publishes an empty group under an empty prefix.

@@ -19,7 +19,7 @@ public sealed class StoreTests : IDisposable
         Directory.Delete( _folder, true );
     }
 
-    private static List<ImportEntry> Entries( YesNoFlag kind, params string[] codes )
+    private static List<ImportEntry> Entries( QuarantineActionType kind, params string[] codes )
     {
         var entries = new List<ImportEntry>();
         foreach( string code in codes )
@@ -66,16 +66,16 @@ public sealed class StoreTests : IDisposable
     public void PublishReplacesOrMergesAndSkipsOlderDateAndMissingList()
     {
         DateTime date = DateTime.Today.AddDays( -5 );
-        _store.Publish( ConnectionContext.Fileserver, Entries( YesNoFlag.Yes, "5550002", "5550001" ), date, "212", true );
+        _store.Publish( ConnectionContext.Fileserver, Entries( QuarantineActionType.Remove, "5550002", "5550001" ), date, "212", true );
         Assert.Equal( new[] { "5550001", "5550002" }, _store.ListEntries( "212", ConnectionContext.Fileserver ) );
 
-        var changes = Entries( YesNoFlag.No, "5550003" );
-        changes.AddRange( Entries( YesNoFlag.Yes, "5550001" ) );
+        var changes = Entries( QuarantineActionType.Add, "5550003" );
+        changes.AddRange( Entries( QuarantineActionType.Remove, "5550001" ) );
         _store.Publish( ConnectionContext.Fileserver, changes, date, "212", false );
         Assert.Equal( new[] { "5550002", "5550003" }, _store.ListEntries( "212", ConnectionContext.Fileserver ) );
 
-        _store.Publish( ConnectionContext.Fileserver, Entries( YesNoFlag.No, "5550009" ), date.AddDays( -1 ), "212", true );
-        _store.Publish( ConnectionContext.Fileserver, Entries( YesNoFlag.No, "5550009" ), date, "415", false );
+        _store.Publish( ConnectionContext.Fileserver, Entries( QuarantineActionType.Add, "5550009" ), date.AddDays( -1 ), "212", true );
+        _store.Publish( ConnectionContext.Fileserver, Entries( QuarantineActionType.Add, "5550009" ), date, "415", false );
         Assert.Equal( new[] { "5550002", "5550003" }, _store.ListEntries( "212", ConnectionContext.Fileserver ) );
         Assert.False( Directory.Exists( Path.Combine( _folder, "415" ) ) );
         Assert.Equal( 4, _store.QuarantineLogs().Length );
@@ -84,8 +84,8 @@ public sealed class StoreTests : IDisposable
     [Fact]
     public void StatusFollowsListsAndThirtyDayAge()
     {
-        _store.Publish( ConnectionContext.Fileserver, Entries( YesNoFlag.No, "5550001" ), DateTime.Today.AddDays( -29 ), "212", true );
-        _store.Publish( ConnectionContext.Fileserver, Entries( YesNoFlag.No, "5550001" ), DateTime.Today.AddDays( -30 ), "310", true );
+        _store.Publish( ConnectionContext.Fileserver, Entries( QuarantineActionType.Add, "5550001" ), DateTime.Today.AddDays( -29 ), "212", true );
+        _store.Publish( ConnectionContext.Fileserver, Entries( QuarantineActionType.Add, "5550001" ), DateTime.Today.AddDays( -30 ), "310", true );
         _store.Record( ConnectionContext.Archive, "3105550002", DateTime.Today );
 
         Assert.Equal( CheckStatus.Quarantined, _store.DetermineQuarantineStatus( "2125550001" ) );
@@ -116,7 +116,7 @@ public sealed class StoreTests : IDisposable
     [Fact]
     public void CountsAndDeleteFollowTheHeldLists()
     {
-        _store.Publish( ConnectionContext.Fileserver, Entries( YesNoFlag.No, "5550001" ), DateTime.Today.AddDays( -10 ), "212", true );
+        _store.Publish( ConnectionContext.Fileserver, Entries( QuarantineActionType.Add, "5550001" ), DateTime.Today.AddDays( -10 ), "212", true );
         _store.Record( ConnectionContext.Archive, "3105550003", DateTime.Today );
 
         Assert.Equal( new Dictionary<string, int> { { "212", 10 } }, _store.Counts( ConnectionContext.Fileserver ) );
@@ -143,7 +143,7 @@ public sealed class StoreTests : IDisposable
     [Fact]
     public void FilterMarksEachRowAndCountsThem()
     {
-        _store.Publish( ConnectionContext.Fileserver, Entries( YesNoFlag.No, "5550001" ), DateTime.Today.AddDays( -3 ), "212", true );
+        _store.Publish( ConnectionContext.Fileserver, Entries( QuarantineActionType.Add, "5550001" ), DateTime.Today.AddDays( -3 ), "212", true );
         _store.Record( ConnectionContext.Archive, "3105550003", DateTime.Today );
         var table = new DataTable();
         table.Columns.Add( "area" );

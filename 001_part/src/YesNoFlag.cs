@@ -1,8 +1,0 @@
-/// <summary>
-/// 取り込む番号の種類
-/// </summary>
-public enum YesNoFlag
-{
-    No,
-    Yes
-}
