@@ -381,10 +381,9 @@ public sealed class DateStampedStore : IRecordStore
         string releasedStatus = StringResources.GetString(696951987);
         string notQuarantinedStatus = StringResources.GetString(696948699);
         string failedStatus = StringResources.GetString(696948686);
-        // The counters are zeroed so the increments below start from 0. PageCount counts
-        // quarantined and archived rows, PageSize not quarantined, PageIndex released, RowCount
-        // other statuses, and TotalRows values that are not ten-digit codes.
-        tracking.RowCount = tracking.PageCount = tracking.TotalRows = tracking.PageSize = tracking.PageIndex = 0;
+        // The counters are zeroed so the increments below start from 0. Archived rows count as
+        // quarantined, and InvalidCount counts values that are not ten-digit codes.
+        tracking.OtherCount = tracking.QuarantinedCount = tracking.InvalidCount = tracking.NotQuarantinedCount = tracking.ReleasedCount = 0;
 
         // copy the source columns to the new table
         foreach (DataColumn column in source.Columns)
@@ -467,7 +466,7 @@ public sealed class DateStampedStore : IRecordStore
                     case CheckStatus.Archived:
                         newRow[quarantineStatusCol] = quarantinedStatus;
                         newRow[quarantineAgeCol] = DateTime.Today.ToShortDateString();
-                        tracking.PageCount ++;
+                        tracking.QuarantinedCount ++;
                         break;
                     case CheckStatus.Quarantined:
                     case CheckStatus.Requarantined:
@@ -475,12 +474,12 @@ public sealed class DateStampedStore : IRecordStore
                         newRow[quarantineAgeCol] = this.FetchOverrideDate(
         itemCode.Substring(0, 3), 
         ConnectionContext.Fileserver).ToShortDateString();
-                        tracking.PageCount ++;
+                        tracking.QuarantinedCount ++;
                         break;
                     case CheckStatus.NotQuarantined:
                         newRow[quarantineStatusCol] = notQuarantinedStatus;
                         newRow[quarantineAgeCol] = DateTime.Today.ToShortDateString();
-                        tracking.PageSize ++;
+                        tracking.NotQuarantinedCount ++;
                         break;
                     case CheckStatus.Released:
                     case CheckStatus.Deleted:
@@ -488,12 +487,12 @@ public sealed class DateStampedStore : IRecordStore
                         newRow[quarantineAgeCol] = this.FetchOverrideDate(
         itemCode.Substring(0, 3), 
         ConnectionContext.Fileserver).ToShortDateString();
-                        tracking.PageIndex ++;
+                        tracking.ReleasedCount ++;
                         break;
                     default:
                         newRow[quarantineStatusCol] = StringResources.GetString(696947755);
                         newRow[quarantineAgeCol] = DateTime.Today.ToShortDateString();
-                        tracking.RowCount ++;
+                        tracking.OtherCount ++;
                         break;
                 }
             }
@@ -501,7 +500,7 @@ public sealed class DateStampedStore : IRecordStore
             {
                 newRow[quarantineStatusCol] = failedStatus;
                 newRow[quarantineAgeCol] = DateTime.Today.ToShortDateString();
-                tracking.TotalRows ++;
+                tracking.InvalidCount ++;
             }
 
             newTable.Rows.Add(newRow);

@@ -222,7 +222,7 @@ public sealed class MainForm : Form
             }
         }
         statsLabel.Text = string.Format( "対象 {0} / 対象外 {1} / 解除 {2} / その他 {3} / 不正 {4}",
-            stats.PageCount, stats.PageSize, stats.PageIndex, stats.RowCount, stats.TotalRows );
+            stats.QuarantinedCount, stats.NotQuarantinedCount, stats.ReleasedCount, stats.OtherCount, stats.InvalidCount );
     }
 
     /// <summary>

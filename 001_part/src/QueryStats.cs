@@ -3,9 +3,9 @@
 /// </summary>
 public struct QueryStats
 {
-    public int RowCount;
-    public int PageCount;
-    public int TotalRows;
-    public int PageSize;
-    public int PageIndex;
+    public int OtherCount;
+    public int QuarantinedCount;
+    public int InvalidCount;
+    public int NotQuarantinedCount;
+    public int ReleasedCount;
 }

@@ -167,6 +167,6 @@ public sealed class StoreTests : IDisposable
         Assert.Equal( StringResources.GetString( 696948699 ), result.Rows[3][status] );
         Assert.Equal( StringResources.GetString( 696948686 ), result.Rows[4][status] );
         Assert.Equal( DateTime.Today.AddDays( -3 ).ToShortDateString(), result.Rows[0][3] );
-        Assert.Equal( new[] { 2, 1, 1, 0, 1 }, new[] { stats.PageCount, stats.PageSize, stats.PageIndex, stats.RowCount, stats.TotalRows } );
+        Assert.Equal( new[] { 2, 1, 1, 0, 1 }, new[] { stats.QuarantinedCount, stats.NotQuarantinedCount, stats.ReleasedCount, stats.OtherCount, stats.InvalidCount } );
     }
 }
