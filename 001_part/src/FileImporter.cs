@@ -162,7 +162,7 @@ public sealed class FileImporter : IMessageWriter
                     {
                         if (accountNumber != string.Empty)
                         {
-                            _Parent.Publish(ConnectionContext.XmlImport, transactions, _TransDate, accountNumber, false);
+                            _Parent.Publish(ConnectionContext.Fileserver, transactions, _TransDate, accountNumber, false);
                         }
                         accountNumber = xReader[StringResources.GetString(696949096)];
                         // The same list instance is cleared and refilled after each Publish call.
@@ -188,7 +188,7 @@ public sealed class FileImporter : IMessageWriter
 
                 // Publishes the last group. A file without group elements publishes an empty list
                 // under an empty number.
-                _Parent.Publish(ConnectionContext.XmlImport, transactions, _TransDate, accountNumber, false);
+                _Parent.Publish(ConnectionContext.Fileserver, transactions, _TransDate, accountNumber, false);
             }
         }
     }
@@ -215,7 +215,7 @@ public sealed class FileImporter : IMessageWriter
                         // save
                         if (accountNumber != string.Empty)
                         {
-                            _Parent.Publish(ConnectionContext.XmlImport, transactions, _TransDate, accountNumber, true);
+                            _Parent.Publish(ConnectionContext.Fileserver, transactions, _TransDate, accountNumber, true);
                         }
 
                         accountNumber = xReader[StringResources.GetString(696949096)];
@@ -233,7 +233,7 @@ public sealed class FileImporter : IMessageWriter
                     }
                 }
 
-                _Parent.Publish(ConnectionContext.XmlImport, transactions, _TransDate, accountNumber, true);
+                _Parent.Publish(ConnectionContext.Fileserver, transactions, _TransDate, accountNumber, true);
             }
         }
     }
@@ -289,7 +289,7 @@ public sealed class FileImporter : IMessageWriter
                 {
                     if (lastDate != string.Empty)
                     {
-                        _Parent.Publish(ConnectionContext.XmlImport, transactions, _TransDate, lastDate, true);
+                        _Parent.Publish(ConnectionContext.Fileserver, transactions, _TransDate, lastDate, true);
                     }
                     transactions.Clear();
                 }
@@ -300,7 +300,7 @@ public sealed class FileImporter : IMessageWriter
 
                 transactions.Add(trans);
             }
-            _Parent.Publish(ConnectionContext.XmlImport, transactions, _TransDate, lastDate, true);
+            _Parent.Publish(ConnectionContext.Fileserver, transactions, _TransDate, lastDate, true);
         }
     }
 
@@ -321,7 +321,7 @@ public sealed class FileImporter : IMessageWriter
                 {
                     if (lastDate != string.Empty)
                     {
-                        _Parent.Publish(ConnectionContext.XmlImport, transactions, _TransDate, lastDate, false);
+                        _Parent.Publish(ConnectionContext.Fileserver, transactions, _TransDate, lastDate, false);
                     }
                     lastDate = currentLine[0].Substring(0, 3);
                     transactions.Clear();
@@ -342,7 +342,7 @@ public sealed class FileImporter : IMessageWriter
 
                 transactions.Add(tmpTrans);
             }
-            _Parent.Publish(ConnectionContext.XmlImport, transactions, _TransDate, lastDate, false);
+            _Parent.Publish(ConnectionContext.Fileserver, transactions, _TransDate, lastDate, false);
         }
     }
 

@@ -50,7 +50,7 @@ public sealed class NameGroupProcessor : IMessageWriter
             {
                 if (tmpAccountNum != string.Empty)
                 {
-                    _Parent.Publish(ConnectionContext.WebsiteDownload, currentTrans, DateTime.Today, tmpAccountNum, false);
+                    _Parent.Publish(ConnectionContext.Archive, currentTrans, DateTime.Today, tmpAccountNum, false);
                     currentTrans.Clear();
                 }
                 tmpAccountNum = tmpBank;
@@ -61,6 +61,6 @@ public sealed class NameGroupProcessor : IMessageWriter
             currentTrans.Add(entry);
         }
         // Publishes the last group. An empty list publishes an empty group under an empty prefix.
-        _Parent.Publish(ConnectionContext.WebsiteDownload, currentTrans, DateTime.Today, tmpBank, false);
+        _Parent.Publish(ConnectionContext.Archive, currentTrans, DateTime.Today, tmpBank, false);
     }
 }
