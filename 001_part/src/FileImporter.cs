@@ -12,10 +12,10 @@ using System.Text.RegularExpressions;
 /// </summary>
 public sealed class FileImporter : IMessageWriter
 {
-    private DateTime _TransDate;
+    private DateTime _FileDate;
 
-    private List<string> _Transactions = new List<string>();
-    private bool _Deposits;
+    private List<string> _PendingNames = new List<string>();
+    private bool _Flagged;
     private IRecordStore _Parent;
 
     public FileImporter(IRecordStore parent)
@@ -24,15 +24,15 @@ public sealed class FileImporter : IMessageWriter
     }
     public List<string> GetPendingNames()
     {
-        return _Transactions;
+        return _PendingNames;
     }
     public DateTime GetFileDate()
     {
-        return _TransDate;
+        return _FileDate;
     }
     public bool IsFlagged()
     {
-        return _Deposits;
+        return _Flagged;
     }
     public void Write(List<string> transactions)
     {
@@ -50,7 +50,7 @@ public sealed class FileImporter : IMessageWriter
         string[] parts = fileName.Split(new char[] { '_' });
         if (parts.Length < 2)
         {
-            _TransDate = info.LastWriteTime;
+            _FileDate = info.LastWriteTime;
         }
         else
         {
@@ -58,18 +58,18 @@ public sealed class FileImporter : IMessageWriter
             // they are read as year, month and day. Non-integer parts throw the resource message.
             // Out-of-range values throw from the DateTime constructor instead.
             string dt = parts[0];
-            string[] parts4 = dt.Split(new char[] { '-' });
+            string[] dateParts = dt.Split(new char[] { '-' });
 
-            if (parts4.Length == 3)
+            if (dateParts.Length == 3)
             {
                 int year;
                 int month;
                 int day;
-                if (int.TryParse(parts4[0], out year) && 
-                    int.TryParse(parts4[1], out month) && 
-                    int.TryParse(parts4[2], out day))
+                if (int.TryParse(dateParts[0], out year) && 
+                    int.TryParse(dateParts[1], out month) && 
+                    int.TryParse(dateParts[2], out day))
                 {
-                    _TransDate = new DateTime(year, month, day);
+                    _FileDate = new DateTime(year, month, day);
                 }
                 else
                 {
@@ -84,7 +84,7 @@ public sealed class FileImporter : IMessageWriter
                 try
                 {
                     long ticks = long.Parse(parts[1].Split(new char[] { '.' })[0]);
-                    _TransDate = DateTime.Parse(ticks.ToString(StringResources.GetString(696949753)));
+                    _FileDate = DateTime.Parse(ticks.ToString(StringResources.GetString(696949753)));
                 }
                 catch (Exception)
                 {
@@ -150,7 +150,7 @@ public sealed class FileImporter : IMessageWriter
             using (XmlTextReader xReader = new XmlTextReader(reader))
             {
                 xReader.XmlResolver = null;
-                string accountNumber = string.Empty;
+                string prefix = string.Empty;
                 List<ImportEntry> transactions = new List<ImportEntry>(); 
 
                 while (xReader.Read())
@@ -160,11 +160,11 @@ public sealed class FileImporter : IMessageWriter
                     // the new one starts.
                     if (xReader.Name.ToLower() == StringResources.GetString(696949089) && xReader.AttributeCount > 0)
                     {
-                        if (accountNumber != string.Empty)
+                        if (prefix != string.Empty)
                         {
-                            _Parent.Publish(ConnectionContext.Fileserver, transactions, _TransDate, accountNumber, false);
+                            _Parent.Publish(ConnectionContext.Fileserver, transactions, _FileDate, prefix, false);
                         }
-                        accountNumber = xReader[StringResources.GetString(696949096)];
+                        prefix = xReader[StringResources.GetString(696949096)];
                         // The same list instance is cleared and refilled after each Publish call.
                         transactions.Clear();
                     }
@@ -187,8 +187,8 @@ public sealed class FileImporter : IMessageWriter
                 }
 
                 // Publishes the last group. A file without group elements publishes an empty list
-                // under an empty number.
-                _Parent.Publish(ConnectionContext.Fileserver, transactions, _TransDate, accountNumber, false);
+                // under an empty prefix.
+                _Parent.Publish(ConnectionContext.Fileserver, transactions, _FileDate, prefix, false);
             }
         }
     }
@@ -199,7 +199,7 @@ public sealed class FileImporter : IMessageWriter
     /// </summary>
     private void FileNewXml(string filePath)
     {
-        string accountNumber = string.Empty;
+        string prefix = string.Empty;
         List<ImportEntry> transactions = new List<ImportEntry>(); 
 
         using (StreamReader reader = new StreamReader(filePath))
@@ -213,12 +213,12 @@ public sealed class FileImporter : IMessageWriter
                     if (xReader.Name.ToLower() == StringResources.GetString(696949089) && xReader.AttributeCount > 0)
                     {
                         // save
-                        if (accountNumber != string.Empty)
+                        if (prefix != string.Empty)
                         {
-                            _Parent.Publish(ConnectionContext.Fileserver, transactions, _TransDate, accountNumber, true);
+                            _Parent.Publish(ConnectionContext.Fileserver, transactions, _FileDate, prefix, true);
                         }
 
-                        accountNumber = xReader[StringResources.GetString(696949096)];
+                        prefix = xReader[StringResources.GetString(696949096)];
 
                         transactions.Clear();
                     }
@@ -233,7 +233,7 @@ public sealed class FileImporter : IMessageWriter
                     }
                 }
 
-                _Parent.Publish(ConnectionContext.Fileserver, transactions, _TransDate, accountNumber, true);
+                _Parent.Publish(ConnectionContext.Fileserver, transactions, _FileDate, prefix, true);
             }
         }
     }
@@ -269,9 +269,9 @@ public sealed class FileImporter : IMessageWriter
     {
         using (StreamReader reader = new StreamReader(filePath))
         {
-            string tmpDate = string.Empty;
-            string lastDate = string.Empty;
-            string transAmount = string.Empty;
+            string prefix = string.Empty;
+            string lastPrefix = string.Empty;
+            string code = string.Empty;
             string currentLine = string.Empty;
             List<ImportEntry> transactions = new List<ImportEntry>();
 
@@ -280,27 +280,27 @@ public sealed class FileImporter : IMessageWriter
                 currentLine = reader.ReadLine();
                 // The first three characters are the prefix and the code starts at index 4, so the
                 // character at index 3 is dropped. Lines shorter than four characters throw.
-                tmpDate = currentLine.Substring(0, 3);
-                transAmount = currentLine.Substring(4);
+                prefix = currentLine.Substring(0, 3);
+                code = currentLine.Substring(4);
 
                 // A group ends only when the prefix changes between adjacent lines, so an unsorted
                 // file publishes a prefix more than once.
-                if (tmpDate != lastDate)
+                if (prefix != lastPrefix)
                 {
-                    if (lastDate != string.Empty)
+                    if (lastPrefix != string.Empty)
                     {
-                        _Parent.Publish(ConnectionContext.Fileserver, transactions, _TransDate, lastDate, true);
+                        _Parent.Publish(ConnectionContext.Fileserver, transactions, _FileDate, lastPrefix, true);
                     }
                     transactions.Clear();
                 }
-                lastDate = tmpDate;
+                lastPrefix = prefix;
                 ImportEntry trans = new ImportEntry();
-                trans.SetCode(transAmount);
+                trans.SetCode(code);
                 trans.SetKind(QuarantineActionType.Add);
 
                 transactions.Add(trans);
             }
-            _Parent.Publish(ConnectionContext.Fileserver, transactions, _TransDate, lastDate, true);
+            _Parent.Publish(ConnectionContext.Fileserver, transactions, _FileDate, lastPrefix, true);
         }
     }
 
@@ -309,7 +309,7 @@ public sealed class FileImporter : IMessageWriter
         using (StreamReader reader = new StreamReader(filePath))
         {
             string[] currentLine = null;
-            string lastDate = string.Empty;
+            string lastPrefix = string.Empty;
             List<ImportEntry> transactions = new List<ImportEntry>();
 
             while (reader.Peek() > -1)
@@ -317,13 +317,13 @@ public sealed class FileImporter : IMessageWriter
                 // Each line needs at least three comma-separated fields. Its first field needs ten
                 // or more characters: three for the prefix, then seven for the code.
                 currentLine = reader.ReadLine().Split(new char[] { ',' });
-                if (lastDate != currentLine[0].Substring(0, 3))
+                if (lastPrefix != currentLine[0].Substring(0, 3))
                 {
-                    if (lastDate != string.Empty)
+                    if (lastPrefix != string.Empty)
                     {
-                        _Parent.Publish(ConnectionContext.Fileserver, transactions, _TransDate, lastDate, false);
+                        _Parent.Publish(ConnectionContext.Fileserver, transactions, _FileDate, lastPrefix, false);
                     }
-                    lastDate = currentLine[0].Substring(0, 3);
+                    lastPrefix = currentLine[0].Substring(0, 3);
                     transactions.Clear();
                 }
 
@@ -342,7 +342,7 @@ public sealed class FileImporter : IMessageWriter
 
                 transactions.Add(tmpTrans);
             }
-            _Parent.Publish(ConnectionContext.Fileserver, transactions, _TransDate, lastDate, false);
+            _Parent.Publish(ConnectionContext.Fileserver, transactions, _FileDate, lastPrefix, false);
         }
     }
 

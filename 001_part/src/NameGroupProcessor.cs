@@ -7,7 +7,7 @@ using System.Collections.Generic;
 public sealed class NameGroupProcessor : IMessageWriter
 {
     private IRecordStore _Parent;
-    private List<string> _Transactions;
+    private List<string> _Names;
 
     public NameGroupProcessor(IRecordStore parent)
     {
@@ -15,11 +15,11 @@ public sealed class NameGroupProcessor : IMessageWriter
     }
     public List<string> GetNames()
     {
-        return _Transactions;
+        return _Names;
     }
     public void SetNames(List<string> value)
     {
-        _Transactions = value;
+        _Names = value;
     }
     public void Write(string filePath)
     {
@@ -37,23 +37,23 @@ public sealed class NameGroupProcessor : IMessageWriter
         // prefix could be published more than once. A null list throws here.
         transactions.Sort(delegate(string x, string y) { return x.CompareTo(y); });
 
-        string tmpBank = string.Empty;
-        string tmpAccountNum = string.Empty;
+        string prefix = string.Empty;
+        string lastPrefix = string.Empty;
 
         List<ImportEntry> currentTrans = new List<ImportEntry>();
         foreach (string trans in this.GetNames())
         {
             // Each string needs at least three characters or Substring throws. Everything after
             // the prefix becomes the code.
-            tmpBank = trans.Substring(0, 3);
-            if (tmpBank != tmpAccountNum)
+            prefix = trans.Substring(0, 3);
+            if (prefix != lastPrefix)
             {
-                if (tmpAccountNum != string.Empty)
+                if (lastPrefix != string.Empty)
                 {
-                    _Parent.Publish(ConnectionContext.Archive, currentTrans, DateTime.Today, tmpAccountNum, false);
+                    _Parent.Publish(ConnectionContext.Archive, currentTrans, DateTime.Today, lastPrefix, false);
                     currentTrans.Clear();
                 }
-                tmpAccountNum = tmpBank;
+                lastPrefix = prefix;
             }
             ImportEntry entry = new ImportEntry();
             entry.SetCode(trans.Substring(3));
@@ -61,6 +61,6 @@ public sealed class NameGroupProcessor : IMessageWriter
             currentTrans.Add(entry);
         }
         // Publishes the last group. An empty list publishes an empty group under an empty prefix.
-        _Parent.Publish(ConnectionContext.Archive, currentTrans, DateTime.Today, tmpBank, false);
+        _Parent.Publish(ConnectionContext.Archive, currentTrans, DateTime.Today, prefix, false);
     }
 }
