@@ -124,25 +124,25 @@ public sealed partial class ImportForm : BaseGridForm
         }
 
         //列の選択肢
-        xSelectBox.Items.Clear();
-        EditSelectBox.Items.Clear();
-        xSelectBox.Items.Add( StringResources.GetString( 696945192 ) );
-        EditSelectBox.Items.Add( StringResources.GetString( 696945192 ) );
-        xSelectBox.SelectedItem = StringResources.GetString( 696945192 );
-        EditSelectBox.SelectedItem = StringResources.GetString( 696945192 );
+        prefixColumnBox.Items.Clear();
+        numberColumnBox.Items.Clear();
+        prefixColumnBox.Items.Add( StringResources.GetString( 696945192 ) );
+        numberColumnBox.Items.Add( StringResources.GetString( 696945192 ) );
+        prefixColumnBox.SelectedItem = StringResources.GetString( 696945192 );
+        numberColumnBox.SelectedItem = StringResources.GetString( 696945192 );
 
         foreach( DataColumn column in _dataTable.Columns )
         {
-            xSelectBox.Items.Add( column.ToString() );
-            EditSelectBox.Items.Add( column.ToString() );
+            prefixColumnBox.Items.Add( column.ToString() );
+            numberColumnBox.Items.Add( column.ToString() );
 
             if( column.ColumnName.ToUpper().LastIndexOf( StringResources.GetString( 696945173 ) ) > -1 )
             {
-                xSelectBox.SelectedItem = column.ColumnName;
+                prefixColumnBox.SelectedItem = column.ColumnName;
             }
             if( column.ColumnName.ToUpper().LastIndexOf( StringResources.GetString( 696945182 ) ) > -1 )
             {
-                EditSelectBox.SelectedItem = column.ColumnName;
+                numberColumnBox.SelectedItem = column.ColumnName;
             }
         }
     }
@@ -150,7 +150,7 @@ public sealed partial class ImportForm : BaseGridForm
     /// <summary>
     /// ファイル全体を読み込み、選択した列から10桁の番号を集めて処理し、結果を表示する
     /// </summary>
-    private void Button_ECSet_Click( object sender, EventArgs e )
+    private void Import_Button_Click( object sender, EventArgs e )
     {
         DateTime startTime = DateTime.Now;
         MessageAlert alert;
@@ -187,12 +187,12 @@ public sealed partial class ImportForm : BaseGridForm
         string prefix = string.Empty;
         string prefixColumn;
         string numberColumn;
-        if( CodeMediaText.Text.Trim().Length > 0 )
+        if( defaultPrefixText.Text.Trim().Length > 0 )
         {
-            prefix = CodeMediaText.Text.Trim();
+            prefix = defaultPrefixText.Text.Trim();
         }
-        prefixColumn = xSelectBox.SelectedItem.ToString();
-        numberColumn = EditSelectBox.SelectedItem.ToString();
+        prefixColumn = prefixColumnBox.SelectedItem.ToString();
+        numberColumn = numberColumnBox.SelectedItem.ToString();
 
         //-------番号の列が選択されていなかった場合-------
         if( numberColumn.ToLower() == StringResources.GetString( 696946046 ) )

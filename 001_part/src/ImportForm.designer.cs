@@ -7,12 +7,12 @@ public sealed partial class ImportForm
 
     private System.Windows.Forms.GroupBox Win_Box;
 
-    private System.Windows.Forms.ComboBox xSelectBox;
-    private System.Windows.Forms.Label xSelectLabel;
-    private System.Windows.Forms.MaskedTextBox CodeMediaText;
-    private System.Windows.Forms.Label CodeMediaLabel;
-    private System.Windows.Forms.ComboBox EditSelectBox;
-    private System.Windows.Forms.Label EditSelectLabel;
+    private System.Windows.Forms.ComboBox prefixColumnBox;
+    private System.Windows.Forms.Label prefixColumnLabel;
+    private System.Windows.Forms.MaskedTextBox defaultPrefixText;
+    private System.Windows.Forms.Label defaultPrefixLabel;
+    private System.Windows.Forms.ComboBox numberColumnBox;
+    private System.Windows.Forms.Label numberColumnLabel;
     protected System.Windows.Forms.Button importButton;
     private System.Windows.Forms.Label Label1;
 
@@ -62,12 +62,12 @@ public sealed partial class ImportForm
         System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager( typeof( ImportForm ) );
         Win_Box = new System.Windows.Forms.GroupBox();
         importButton = new System.Windows.Forms.Button();
-        EditSelectBox = new System.Windows.Forms.ComboBox();
-        EditSelectLabel = new System.Windows.Forms.Label();
-        CodeMediaText = new System.Windows.Forms.MaskedTextBox();
-        CodeMediaLabel = new System.Windows.Forms.Label();
-        xSelectBox = new System.Windows.Forms.ComboBox();
-        xSelectLabel = new System.Windows.Forms.Label();
+        numberColumnBox = new System.Windows.Forms.ComboBox();
+        numberColumnLabel = new System.Windows.Forms.Label();
+        defaultPrefixText = new System.Windows.Forms.MaskedTextBox();
+        defaultPrefixLabel = new System.Windows.Forms.Label();
+        prefixColumnBox = new System.Windows.Forms.ComboBox();
+        prefixColumnLabel = new System.Windows.Forms.Label();
         Label1 = new System.Windows.Forms.Label();
         gridGroupBox.SuspendLayout();
         Win_Box.SuspendLayout();
@@ -94,12 +94,12 @@ public sealed partial class ImportForm
         //
         Win_Box.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left;
         Win_Box.Controls.Add( importButton );
-        Win_Box.Controls.Add( EditSelectBox );
-        Win_Box.Controls.Add( EditSelectLabel );
-        Win_Box.Controls.Add( CodeMediaText );
-        Win_Box.Controls.Add( CodeMediaLabel );
-        Win_Box.Controls.Add( xSelectBox );
-        Win_Box.Controls.Add( xSelectLabel );
+        Win_Box.Controls.Add( numberColumnBox );
+        Win_Box.Controls.Add( numberColumnLabel );
+        Win_Box.Controls.Add( defaultPrefixText );
+        Win_Box.Controls.Add( defaultPrefixLabel );
+        Win_Box.Controls.Add( prefixColumnBox );
+        Win_Box.Controls.Add( prefixColumnLabel );
         Win_Box.Location = new System.Drawing.Point( 57, 222 );
         Win_Box.Name = StringResources.GetString( 696953904 );
         Win_Box.Size = new System.Drawing.Size( 495, 59 );
@@ -118,58 +118,58 @@ public sealed partial class ImportForm
         importButton.TabIndex = 5;
         importButton.Text = StringResources.GetString( 696945275 );
         importButton.UseVisualStyleBackColor = true;
-        importButton.Click += new System.EventHandler( Button_ECSet_Click );
+        importButton.Click += new System.EventHandler( Import_Button_Click );
         //
-        // EditSelectBox
+        // numberColumnBox
         //
-        EditSelectBox.FormattingEnabled = true;
-        EditSelectBox.Location = new System.Drawing.Point( 254, 31 );
-        EditSelectBox.Name = StringResources.GetString( 696945254 );
-        EditSelectBox.Size = new System.Drawing.Size( 121, 21 );
-        EditSelectBox.TabIndex = 5;
+        numberColumnBox.FormattingEnabled = true;
+        numberColumnBox.Location = new System.Drawing.Point( 254, 31 );
+        numberColumnBox.Name = StringResources.GetString( 696945254 );
+        numberColumnBox.Size = new System.Drawing.Size( 121, 21 );
+        numberColumnBox.TabIndex = 5;
         //
-        // EditSelectLabel
+        // numberColumnLabel
         //
-        EditSelectLabel.AutoSize = true;
-        EditSelectLabel.Location = new System.Drawing.Point( 254, 16 );
-        EditSelectLabel.Name = StringResources.GetString( 696958657 );
-        EditSelectLabel.Size = new System.Drawing.Size( 116, 13 );
-        EditSelectLabel.TabIndex = 4;
-        EditSelectLabel.Text = StringResources.GetString( 696945246 );
+        numberColumnLabel.AutoSize = true;
+        numberColumnLabel.Location = new System.Drawing.Point( 254, 16 );
+        numberColumnLabel.Name = StringResources.GetString( 696958657 );
+        numberColumnLabel.Size = new System.Drawing.Size( 116, 13 );
+        numberColumnLabel.TabIndex = 4;
+        numberColumnLabel.Text = StringResources.GetString( 696945246 );
         //
-        // CodeMediaText
+        // defaultPrefixText
         //
-        CodeMediaText.Location = new System.Drawing.Point( 149, 32 );
-        CodeMediaText.Mask = StringResources.GetString( 696945336 );
-        CodeMediaText.Name = StringResources.GetString( 696945314 );
-        CodeMediaText.Size = new System.Drawing.Size( 43, 20 );
-        CodeMediaText.TabIndex = 3;
+        defaultPrefixText.Location = new System.Drawing.Point( 149, 32 );
+        defaultPrefixText.Mask = StringResources.GetString( 696945336 );
+        defaultPrefixText.Name = StringResources.GetString( 696945314 );
+        defaultPrefixText.Size = new System.Drawing.Size( 43, 20 );
+        defaultPrefixText.TabIndex = 3;
         //
-        // CodeMediaLabel
+        // defaultPrefixLabel
         //
-        CodeMediaLabel.AutoSize = true;
-        CodeMediaLabel.Location = new System.Drawing.Point( 146, 16 );
-        CodeMediaLabel.Name = StringResources.GetString( 696958709 );
-        CodeMediaLabel.Size = new System.Drawing.Size( 94, 13 );
-        CodeMediaLabel.TabIndex = 2;
-        CodeMediaLabel.Text = StringResources.GetString( 696945304 );
+        defaultPrefixLabel.AutoSize = true;
+        defaultPrefixLabel.Location = new System.Drawing.Point( 146, 16 );
+        defaultPrefixLabel.Name = StringResources.GetString( 696958709 );
+        defaultPrefixLabel.Size = new System.Drawing.Size( 94, 13 );
+        defaultPrefixLabel.TabIndex = 2;
+        defaultPrefixLabel.Text = StringResources.GetString( 696945304 );
         //
-        // xSelectBox
+        // prefixColumnBox
         //
-        xSelectBox.FormattingEnabled = true;
-        xSelectBox.Location = new System.Drawing.Point( 6, 32 );
-        xSelectBox.Name = StringResources.GetString( 696945392 );
-        xSelectBox.Size = new System.Drawing.Size( 121, 21 );
-        xSelectBox.TabIndex = 1;
+        prefixColumnBox.FormattingEnabled = true;
+        prefixColumnBox.Location = new System.Drawing.Point( 6, 32 );
+        prefixColumnBox.Name = StringResources.GetString( 696945392 );
+        prefixColumnBox.Size = new System.Drawing.Size( 121, 21 );
+        prefixColumnBox.TabIndex = 1;
         //
-        // xSelectLabel
+        // prefixColumnLabel
         //
-        xSelectLabel.AutoSize = true;
-        xSelectLabel.Location = new System.Drawing.Point( 6, 16 );
-        xSelectLabel.Name = StringResources.GetString( 696951700 );
-        xSelectLabel.Size = new System.Drawing.Size( 95, 13 );
-        xSelectLabel.TabIndex = 0;
-        xSelectLabel.Text = StringResources.GetString( 696945383 );
+        prefixColumnLabel.AutoSize = true;
+        prefixColumnLabel.Location = new System.Drawing.Point( 6, 16 );
+        prefixColumnLabel.Name = StringResources.GetString( 696951700 );
+        prefixColumnLabel.Size = new System.Drawing.Size( 95, 13 );
+        prefixColumnLabel.TabIndex = 0;
+        prefixColumnLabel.Text = StringResources.GetString( 696945383 );
         //
         // Label1
         //
