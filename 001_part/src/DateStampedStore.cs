@@ -103,12 +103,12 @@ public sealed class DateStampedStore : IRecordStore
 
         quarantineFiles.Sort((ImportEntry f1, ImportEntry f2) => f1.GetCode().CompareTo(f2.GetCode()));
 
-        List<string> copiedFiles = new List<string>();
+        List<string> entries = new List<string>();
         // When replacing, the list starts empty and every entry is added regardless of its kind.
         // Otherwise the adds and removes are merged into the existing list.
         if (!replaceExisting)
         {
-            copiedFiles = this.FetchQuarantineFile(location, quarantineReferenceCode);
+            entries = this.FetchQuarantineFile(location, quarantineReferenceCode);
         }
         
         // merge quarantined file paths and sort
@@ -118,24 +118,23 @@ public sealed class DateStampedStore : IRecordStore
             {
                 if (quarantineFile.GetKind() == QuarantineActionType.Add)
                 {
-                    this.AddAction(quarantineFile.GetCode(), ref copiedFiles);
+                    this.AddAction(quarantineFile.GetCode(), ref entries);
                 }
                 else
                 {
-                    this.RemoveAction(quarantineFile.GetCode(), ref copiedFiles);
+                    this.RemoveAction(quarantineFile.GetCode(), ref entries);
                 }
             }
             else
             {
-                copiedFiles.Add(quarantineFile.GetCode());
+                entries.Add(quarantineFile.GetCode());
             }
         }
 
-        List<string> result = copiedFiles;
-        result.Sort((string s1, string s2) => s1.CompareTo(s2));
+        entries.Sort((string s1, string s2) => s1.CompareTo(s2));
 
         // update the quarantine file list
-        this.UpdateLog(location, date, quarantineReferenceCode, copiedFiles);
+        this.UpdateLog(location, date, quarantineReferenceCode, entries);
 
         this.quarantineLogs.Add(String.Format(StringResources.GetString(696948354), 
         quarantineReferenceCode));
@@ -577,7 +576,7 @@ public sealed class DateStampedStore : IRecordStore
 
                 if (count == 7)
                 {
-                    file.Add(this.ConvertBytesToStrings(bytes));
+                    file.Add(this.ConvertBytesToString(bytes));
                     count = 0;
                 }
             }
@@ -647,11 +646,11 @@ public sealed class DateStampedStore : IRecordStore
             throw new ImportException();
         }
 
-        string filePath = this.QuarantineShortName(quarantineReferenceCode);
-        string pluPath = this.QuarantinePluName(quarantineReferenceCode);
+        string shortName = this.QuarantineShortName(quarantineReferenceCode);
+        string pluName = this.QuarantinePluName(quarantineReferenceCode);
 
         // build folder path and add the file name based on location
-        string quarantinePath = this.FetchQuarantineLogLocation(location, filePath);
+        string quarantinePath = this.FetchQuarantineLogLocation(location, shortName);
 
         if (!File.Exists(quarantinePath)) 
         {
@@ -659,8 +658,8 @@ public sealed class DateStampedStore : IRecordStore
         }
 
         // determine if PLU is contained in the quarantine fileset
-        if (this.BinarySearchQuarantineFile(quarantinePath, pluPath,
-            this.FetchEntryNumber(filePath, location)))
+        if (this.BinarySearchQuarantineFile(quarantinePath, pluName,
+            this.FetchEntryNumber(shortName, location)))
         {
             switch (location)
             {
@@ -681,7 +680,7 @@ public sealed class DateStampedStore : IRecordStore
     /// UpdateLog ensures before every write. The comparison is numeric, so every entry must parse
     /// as a whole number.
     /// </summary>
-    private bool BinarySearchQuarantineFile(string quarantinePath, string pluPath, 
+    private bool BinarySearchQuarantineFile(string quarantinePath, string pluName, 
         long quarantineLength)
     {
         bool found = false;
@@ -690,7 +689,7 @@ public sealed class DateStampedStore : IRecordStore
         long min = 0; // minimum = 0
         long max = quarantineLength - 1; // maximum = length of the quarantine - 1
         long mid = 0; // currentIndex = 0
-        long lookingFor = Convert.ToInt64(pluPath);
+        long lookingFor = Convert.ToInt64(pluName);
 
         // searching
         while (min <= max && !found) // while the current index is still within the bounds of the min and max
@@ -711,7 +710,7 @@ public sealed class DateStampedStore : IRecordStore
         }
 
         // check first index for confimation search
-        if (this.ReadFile(ref fileStream, 0L) == pluPath)
+        if (this.ReadFile(ref fileStream, 0L) == pluName)
         {
             found = true;
         }
@@ -731,7 +730,7 @@ public sealed class DateStampedStore : IRecordStore
         binaryReader.BaseStream.Position = position * 7L;
         byte[] bytes = new byte[7];
         binaryReader.Read(bytes, 0, 7);
-        return this.ConvertBytesToStrings(bytes);
+        return this.ConvertBytesToString(bytes);
     }
 
     private void AddAction(string filename, ref List<string> entries)
@@ -832,7 +831,7 @@ public sealed class DateStampedStore : IRecordStore
         return bytes.ToArray();
     }
 
-    private string ConvertBytesToStrings(byte[] bytes)
+    private string ConvertBytesToString(byte[] bytes)
     {
         System.Text.ASCIIEncoding encoding = new System.Text.ASCIIEncoding();
         return encoding.GetString(bytes);
