@@ -81,7 +81,7 @@ public sealed partial class ImportForm
         //
         // closeButton
         //
-        closeButton.Image = (System.Drawing.Image) Resources2.GetCloseImage();
+        closeButton.Image = Resources2.GetCloseImage();
         closeButton.Location = new System.Drawing.Point( 7, 286 );
         //
         // statusLabel

@@ -52,7 +52,7 @@ public sealed class SplashForm : Form
         //
         // logoPicture
         //
-        logoPicture.Image = (Image) Resources2.GetLogoImage();
+        logoPicture.Image = Resources2.GetLogoImage();
         logoPicture.Location = new Point( 112, 23 );
         logoPicture.Name = StringResources.GetString( 696951225 );
         logoPicture.Size = new Size( 50, 51 );

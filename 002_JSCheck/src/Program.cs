@@ -19,8 +19,7 @@ namespace JSCheck
             {
                 try
                 {
-                    string str = Application.StartupPath;
-                    System.Diagnostics.Process.Start(System.IO.Path.Combine(str, @"vjredist.exe"));
+                    System.Diagnostics.Process.Start(System.IO.Path.Combine(Application.StartupPath, @"vjredist.exe"));
                 }
                 catch (Exception ex)
                 {
