@@ -370,7 +370,7 @@ public sealed class DateStampedStore : IRecordStore
         return Int32.MaxValue;
     }
 
-    public DataTable Filter(DataTable source, string itemCoverage, string stockIdCol, string itemCodeCol, FilterOptions identifyBy, out QueryStats tracking) 
+    public DataTable Filter(DataTable source, string defaultPrefix, string prefixCol, string numberCol, FilterOptions identifyBy, out QueryStats tracking) 
     {
         DataTable newTable = new DataTable();
 
@@ -404,37 +404,37 @@ public sealed class DateStampedStore : IRecordStore
         }
 
         // identify quarantined status for each item
-        string stockIdCode = string.Empty;
-        string itemCode = string.Empty;
-        // Codes are completed before the lookup. For example, item 456-7890 is stripped to
-        // 4567890, the stock id 123 is prepended to give 1234567890, and the coverage prefix is
+        string prefix = string.Empty;
+        string number = string.Empty;
+        // Codes are completed before the lookup. For example, number 456-7890 is stripped to
+        // 4567890, the prefix 123 is prepended to give 1234567890, and the default prefix is
         // tried only if the result is still not ten digits.
         foreach (DataRow row in source.Rows)
         {
-            if (stockIdCol.Length > 0)
+            if (prefixCol.Length > 0)
             {
-                stockIdCode = row[stockIdCol].ToString();
+                prefix = row[prefixCol].ToString();
             }
-            itemCode = row[itemCodeCol].ToString();
+            number = row[numberCol].ToString();
 
-            if (stockIdCode.Trim().Length <= 0)
+            if (prefix.Trim().Length <= 0)
             {
-                itemCode = PhoneUtil.StripNonDigits(itemCode);
-                if (!this.IsPLU(itemCode))
+                number = PhoneUtil.StripNonDigits(number);
+                if (!this.IsPLU(number))
                 {
-                    itemCode = itemCoverage + itemCode;
+                    number = defaultPrefix + number;
                 }
             }
             else
             {
-                itemCode = PhoneUtil.StripNonDigits(itemCode);
-                if (!this.IsPLU(itemCode))
+                number = PhoneUtil.StripNonDigits(number);
+                if (!this.IsPLU(number))
                 {
-                    itemCode = stockIdCode + itemCode;
-                    itemCode = PhoneUtil.StripNonDigits(itemCode);
-                    if (!this.IsPLU(itemCode))
+                    number = prefix + number;
+                    number = PhoneUtil.StripNonDigits(number);
+                    if (!this.IsPLU(number))
                     {
-                        itemCode = itemCoverage + itemCode;
+                        number = defaultPrefix + number;
                     }
                 }
             }
@@ -442,15 +442,15 @@ public sealed class DateStampedStore : IRecordStore
             DataRow newRow = newTable.NewRow();
             newRow.ItemArray = row.ItemArray;
 
-            if (this.IsPLU(itemCode))
+            if (this.IsPLU(number))
             {
                 // This overload returns only Quarantined, Released or NotQuarantined for the file
                 // server. Released and NotQuarantined are then overridden by an archive hit.
-                CheckStatus status = this.DetermineQuarantineStatus(itemCode, ConnectionContext.Fileserver);
+                CheckStatus status = this.DetermineQuarantineStatus(number, ConnectionContext.Fileserver);
                 if (status == CheckStatus.Released ||
                     status == CheckStatus.NotQuarantined)
                 {
-                    if (this.DetermineQuarantineStatus(itemCode,
+                    if (this.DetermineQuarantineStatus(number,
         ConnectionContext.Archive) ==
         CheckStatus.Archived)
                     {
@@ -471,7 +471,7 @@ public sealed class DateStampedStore : IRecordStore
                     case CheckStatus.Requarantined:
                         newRow[quarantineStatusCol] = quarantinedStatus;
                         newRow[quarantineAgeCol] = this.FetchOverrideDate(
-        itemCode.Substring(0, 3), 
+        number.Substring(0, 3), 
         ConnectionContext.Fileserver).ToShortDateString();
                         tracking.QuarantinedCount ++;
                         break;
@@ -484,7 +484,7 @@ public sealed class DateStampedStore : IRecordStore
                     case CheckStatus.Deleted:
                         newRow[quarantineStatusCol] = releasedStatus;
                         newRow[quarantineAgeCol] = this.FetchOverrideDate(
-        itemCode.Substring(0, 3), 
+        number.Substring(0, 3), 
         ConnectionContext.Fileserver).ToShortDateString();
                         tracking.ReleasedCount ++;
                         break;

@@ -19,7 +19,7 @@ public interface IRecordStore
     string QuarantineShortName( string quarantineReferenceCode );
     DateTime FetchOverrideDate( string quarantineReferenceCode, ConnectionContext location );
     int DetermineFileAge( string quarantineReferenceCode, ConnectionContext location );
-    DataTable Filter( DataTable source, string itemCoverage, string stockIdCol, string itemCodeCol, FilterOptions identifyBy, out QueryStats tracking );
+    DataTable Filter( DataTable source, string defaultPrefix, string prefixCol, string numberCol, FilterOptions identifyBy, out QueryStats tracking );
     void ConfigureQuarantineFilePath( string quarantineFilePath );
     string[] ListEntries( string quarantineReferenceCode, ConnectionContext location );
 }
